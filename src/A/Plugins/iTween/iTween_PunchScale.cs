@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class iTween_PunchScale : MonoBehaviour
+{
+	public Vector3 amount = new Vector3(0.25f, 0.25f, 0.25f);
+	public float time = 0.5f;
+
+	void OnEnable ()
+	{
+		iTween.Stop(gameObject);
+		iTween.PunchScale(gameObject, amount, time);
+	}
+}

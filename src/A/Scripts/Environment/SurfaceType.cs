@@ -1,0 +1,8 @@
+public enum SurfaceType
+{
+    Snow,
+    Wood,
+    Cloud,
+    Ice,
+    Metal
+}

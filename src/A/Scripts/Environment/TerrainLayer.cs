@@ -1,0 +1,7 @@
+public enum TerrainLayer
+{
+    Game,
+    Foreground1,
+    Background1,
+    Background2
+}

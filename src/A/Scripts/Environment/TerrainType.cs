@@ -1,0 +1,6 @@
+public enum TerrainType
+{
+    Terrain = 1,
+
+    Cave = 2
+}

@@ -1,0 +1,6 @@
+public enum StatDescriptorMode
+{
+    Instance = 0,
+
+    Session = 1
+}
