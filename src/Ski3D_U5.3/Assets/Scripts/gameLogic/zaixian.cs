@@ -640,7 +640,7 @@ public class timeControl
 		Debug.Log("-----timeControl start");
 	}
 	
-	public void update()//invoke 函数
+	public virtual void update()//invoke 函数
 	{
 		m_fcount += m_deltatime;
 		
@@ -668,7 +668,7 @@ public class timeControlOnce:timeControl
 		
 	}
 	
-	public void update()//invoke 函数
+	public override void update()//invoke 函数
 	{
 		m_fcount += timeControl.m_deltatime;
 		

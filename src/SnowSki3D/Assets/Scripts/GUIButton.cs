@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GUIButton : MonoBehaviour
+{
+	public void Activate()
+	{
+		enabled = true;
+	}
+
+	public void Deactivate()
+	{
+		enabled = false;
+	}
+}

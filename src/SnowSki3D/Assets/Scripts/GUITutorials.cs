@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class GUITutorials : GUITransitionAnimator
+{
+	public static GUITutorials Instance;
+
+	void Awake()
+	{
+		Instance = this;
+	}
+}

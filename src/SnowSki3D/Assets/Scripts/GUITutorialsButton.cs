@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class GUITutorialsButton : GUIButton
+{
+	public static bool isShowHelp;
+}

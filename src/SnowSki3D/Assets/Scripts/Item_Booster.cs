@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Item_Booster : Item
+{
+	public Booster booster;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Item_Product : Item
+{
+	public string productId;
+
+	public string getProductId()
+	{
+		return productId;
+	}
+}
