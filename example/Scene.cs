@@ -125,6 +125,8 @@ public class Scene
 		IABAndroidManager.transactionsRestoredEvent = null;
 		IABAndroidManager.transactionRestoreFailedEvent = null;
 		day7reward.m_isShow = false;
+		Launcher.m_hasday7reward = false;
+		Launcher.m_dayCount = 0;
 		duihuanma.m_isShowing = false;
 		zaixianjl.unixTime = 0;
 		evrevia.KEYCODE_LEFT_FLAG = evrevia.KEYCODE_RIGHT_FLAG = false;

@@ -90,7 +90,7 @@ public class iTween : MonoBehaviour
 		Vector3 punch = m_to * ((float)Math.Sin(t * Math.PI * 3) * fade);
 		switch (m_kind)
 		{
-			case Kind.Scale: transform.localScale = m_from + (m_to - m_from) * t; break;
+			case Kind.Scale: transform.localScale = m_from * fade + m_to * t; break;
 			case Kind.Color: GetComponent<Renderer>().material.SetColor(m_colorName, Color.Lerp(m_fromColor, m_toColor, t)); break;
 			case Kind.PunchPosition: transform.localPosition = m_from + punch; break;
 			case Kind.PunchScale: transform.localScale = m_from + punch; break;
