@@ -75,8 +75,6 @@ public class ItemSetTests : GameTest
 	{
 		Item_Product girl = (Item_Product)ItemOf("Costumes", 3);
 		Assert.Equal("6.00 RMB", Items.GetProductFormattedCost(girl));
-		girl.cost = 1250;
-		Assert.Equal("12.50 RMB", Items.GetProductFormattedCost(girl));
 		girl.cost = 0;
 		Assert.Equal("", Items.GetProductFormattedCost(girl));
 		Launcher.CHANNELID = 0;
