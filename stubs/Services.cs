@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's services (not rebuilt): Debug to the console, PlayerPrefs in memory,
 // Application.internetReachability (the host may set it), WWW as a real HTTP GET, Social's local user,
-// and the phone side (AndroidJavaObject), whose calls are logged.
+// and the phone side (AndroidJavaObject, AndroidJavaClass), whose calls are logged.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -113,7 +113,7 @@ namespace UnityEngine
 	// The phone side: each call is logged and returns
 	public class AndroidJavaObject
 	{
-		string m_className;
+		protected string m_className;
 
 		public AndroidJavaObject(string className)
 		{
@@ -128,6 +128,24 @@ namespace UnityEngine
 		public override string ToString()
 		{
 			return m_className;
+		}
+	}
+
+	// A Java class on the phone: a static field read stands for the phone's running object, the same on every read
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		static Dictionary<string, AndroidJavaObject> s_statics = new Dictionary<string, AndroidJavaObject>();
+
+		public AndroidJavaClass(string className) : base(className)
+		{
+		}
+
+		public T GetStatic<T>(string fieldName) where T : AndroidJavaObject
+		{
+			string key = m_className + "." + fieldName;
+			if (!s_statics.ContainsKey(key))
+				s_statics[key] = new AndroidJavaObject(key);
+			return (T)s_statics[key];
 		}
 	}
 }

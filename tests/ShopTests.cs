@@ -101,7 +101,7 @@ public class BuyingTests : GameTest
 		ItemManager items = scene.itemManager;
 		scene.shop.m_tabs[0].Locked = true;
 		scene.shop.message.Show();
-		Assert.Contains("UnityPlayerActivity.pay(product_coinrack, product_newcoinpacka)", Capture(() => items.BuyProduct(CoinPack)));
+		Assert.Contains("com.unity3d.player.UnityPlayer.currentActivity.pay(product_coinrack, product_newcoinpacka)", Capture(() => items.BuyProduct(CoinPack)));
 		Assert.False(items.CanBuyProduct(CoinPack));
 		items.gameObject.SendMessage("PayCallback", "result=FAILED");
 		Assert.True(items.CanBuyProduct(CoinPack));

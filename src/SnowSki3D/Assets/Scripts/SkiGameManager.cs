@@ -48,7 +48,7 @@ public class SkiGameManager : MonoBehaviour
 	{
 		Instance = this;
 		m_shoubing = new AndroidJavaObject("com.ry.shoubing.ShouBing");
-		m_mainActivity = new AndroidJavaObject("com.unity3d.player.UnityPlayerActivity");
+		m_mainActivity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
 	void Start()
