@@ -194,11 +194,11 @@ static class Program
 	{
 		Key(scene, "keyDown", "19");
 		Key(scene, "keyDown", "99");
-		Say(2, "keyDown 19, 99: UP flag = " + evrevia.KEYCODE_UP_FLAG + ", A flag = " + evrevia.KEYCODE_BUTTON_A_FLAG + ", A pressed = " + evrevia.m_button_A_pressed);
+		Say(2, "keyDown 19, 99: UP flag = " + GamepadKeyReceiver.KEYCODE_UP_FLAG + ", A flag = " + GamepadKeyReceiver.KEYCODE_BUTTON_A_FLAG + ", A pressed = " + GamepadKeyReceiver.m_button_A_pressed);
 		Key(scene, "keyUp", "99");
-		Say(2, "keyUp 99: A flag = " + evrevia.KEYCODE_BUTTON_A_FLAG + ", UP flag = " + evrevia.KEYCODE_UP_FLAG);
+		Say(2, "keyUp 99: A flag = " + GamepadKeyReceiver.KEYCODE_BUTTON_A_FLAG + ", UP flag = " + GamepadKeyReceiver.KEYCODE_UP_FLAG);
 		Key(scene, "keyUp", "50");
-		Say(2, "keyUp 50 (unknown code): UP flag still = " + evrevia.KEYCODE_UP_FLAG);
+		Say(2, "keyUp 50 (unknown code): UP flag still = " + GamepadKeyReceiver.KEYCODE_UP_FLAG);
 		Key(scene, "keyUp", "19");
 	}
 

@@ -9,7 +9,7 @@ public class Scene
 	public SkiGameManager manager;
 	public ItemManager itemManager;
 	public GUIShop shop;
-	public evrevia keys;
+	public GamepadKeyReceiver keys;
 	public SocialManager social;
 	public Booster invincibility, multiplier, speedUp1, speedUp2;
 
@@ -65,7 +65,7 @@ public class Scene
 
 		Add<GUITutorials>("Tutorials").Hide();
 		Add<GUIBuyEquip>("BuyEquip");
-		scene.keys = Add<evrevia>("evrevia");
+		scene.keys = Add<GamepadKeyReceiver>("GamepadKeyReceiver");
 		scene.social = Add<SocialManager>("SocialManager");
 
 		scene.invincibility = Add<Booster>("Invincibility");
@@ -129,7 +129,7 @@ public class Scene
 		Launcher.m_dayCount = 0;
 		duihuanma.m_isShowing = false;
 		zaixianjl.unixTime = 0;
-		evrevia.KEYCODE_LEFT_FLAG = evrevia.KEYCODE_RIGHT_FLAG = false;
+		GamepadKeyReceiver.KEYCODE_LEFT_FLAG = GamepadKeyReceiver.KEYCODE_RIGHT_FLAG = false;
 	}
 
 	public static void RunFrames(int count, float deltaTime)

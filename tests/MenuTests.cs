@@ -82,13 +82,13 @@ public class GamepadTests : GameTest
 		Host.RunFrame(0.1f);
 		scene.keys.gameObject.SendMessage("keyDown", "97");
 		scene.keys.gameObject.SendMessage("keyDown", "21");
-		Assert.True(evrevia.KEYCODE_BUTTON_B_FLAG && evrevia.m_button_B_pressed && evrevia.KEYCODE_LEFT_FLAG);
+		Assert.True(GamepadKeyReceiver.KEYCODE_BUTTON_B_FLAG && GamepadKeyReceiver.m_button_B_pressed && GamepadKeyReceiver.KEYCODE_LEFT_FLAG);
 		scene.keys.gameObject.SendMessage("keyUp", "50");
 		scene.keys.gameObject.SendMessage("keyDown", "50");
-		Assert.True(evrevia.KEYCODE_BUTTON_B_FLAG && evrevia.KEYCODE_LEFT_FLAG);
-		Assert.False(evrevia.KEYCODE_UP_FLAG || evrevia.KEYCODE_RIGHT_FLAG || evrevia.KEYCODE_BUTTON_A_FLAG);
+		Assert.True(GamepadKeyReceiver.KEYCODE_BUTTON_B_FLAG && GamepadKeyReceiver.KEYCODE_LEFT_FLAG);
+		Assert.False(GamepadKeyReceiver.KEYCODE_UP_FLAG || GamepadKeyReceiver.KEYCODE_RIGHT_FLAG || GamepadKeyReceiver.KEYCODE_BUTTON_A_FLAG);
 		scene.keys.gameObject.SendMessage("keyUp", "97");
-		Assert.False(evrevia.KEYCODE_BUTTON_B_FLAG || evrevia.m_button_B_pressed);
+		Assert.False(GamepadKeyReceiver.KEYCODE_BUTTON_B_FLAG || GamepadKeyReceiver.m_button_B_pressed);
 	}
 
 	[Fact]

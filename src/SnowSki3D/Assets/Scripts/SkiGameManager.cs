@@ -67,11 +67,11 @@ public class SkiGameManager : MonoBehaviour
 			m_updateEvent();
 		}
 
-		if (isPress(evrevia.KEYCODE_LEFT_FLAG, ref m_leftKey))
+		if (isPress(GamepadKeyReceiver.KEYCODE_LEFT_FLAG, ref m_leftKey))
 		{
 			m_gamefz.m_mainButtonGroup.reduceIndex();
 		}
-		if (isPress(evrevia.KEYCODE_RIGHT_FLAG, ref m_rightKey))
+		if (isPress(GamepadKeyReceiver.KEYCODE_RIGHT_FLAG, ref m_rightKey))
 		{
 			m_gamefz.m_mainButtonGroup.addIndex();
 		}

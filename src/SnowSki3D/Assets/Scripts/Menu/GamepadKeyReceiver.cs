@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class evrevia : MonoBehaviour {
+public class GamepadKeyReceiver : MonoBehaviour {
     public static bool KEYCODE_DOWN_FLAG = false;
     public static bool KEYCODE_LEFT_FLAG = false;
     public static bool KEYCODE_RIGHT_FLAG = false;
