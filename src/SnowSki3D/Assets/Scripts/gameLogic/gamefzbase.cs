@@ -28,7 +28,7 @@ public class buttonGroup
 	}
 
 	int ti;
-	private void fun0()
+	private void findSelected()
 	{
 		for(int i=0;i<m_buttonfzAry.Count;i++)
 		{
@@ -38,7 +38,7 @@ public class buttonGroup
 			}
 		}
 	}
-	private void fun1()
+	private void setSelected()
 	{
 		for(int i=0;i<m_buttonfzAry.Count;i++)
 		{
@@ -53,22 +53,22 @@ public class buttonGroup
 	}
 		public void addIndex()
 	{
-		fun0();
+		findSelected();
 		ti++;
 		ti %= m_buttonfzAry.Count;
 		
-		fun1 ();
+		setSelected ();
 	}
 
 	public void reduceIndex()
 	{
-		fun0();
+		findSelected();
 		ti--;
 		if (ti < 0){
 			ti = m_buttonfzAry.Count - 1;
 		}
 		
-		fun1 ();
+		setSelected ();
 	}
 
 }
