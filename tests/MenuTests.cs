@@ -116,7 +116,7 @@ public class GamepadTests : GameTest
 		Scene.RunFrames(3, 0.1f);
 		Assert.Equal(9, scene.manager.handIndex);
 		scene.keys.gameObject.SendMessage("keyUp", "22");
-		scene.manager.m_gamefz = new selnovel();
+		scene.manager.m_gamefz = new gamefzWanmei();
 		scene.manager.m_gamefz.initMainObjButton();
 		scene.keys.gameObject.SendMessage("keyDown", "22");
 		Scene.RunFrames(3, 0.1f);

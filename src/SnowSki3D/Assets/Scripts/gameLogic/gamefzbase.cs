@@ -94,8 +94,8 @@ public class gamefzBase{
 	}
 }
 
-public class selnovel:gamefzBase{
-	public selnovel()
+public class gamefzWanmei:gamefzBase{
+	public gamefzWanmei()
 	{
 		m_wanmei_yhzx_showflag = true;
 		m_upKeyType = 1;
@@ -111,9 +111,9 @@ public class selnovel:gamefzBase{
 	}
 }
 
-public class Bratelix:gamefzBase
+public class gamefzKeyDown:gamefzBase
 {
-	public Bratelix()
+	public gamefzKeyDown()
 	{
 		m_wanmei_yhzx_showflag = false;
 		m_upKeyType = 0;
