@@ -118,9 +118,8 @@ public class zaixianjl
 	}
 	public static string GetNoralTime(string now)
 	{
-		string nowTime = now;
 		DateTime startTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1)); // 当地时区
-		long lTime = long.Parse(nowTime + "0000000");
+		long lTime = long.Parse(now + "0000000");
 		TimeSpan toNow = new TimeSpan(lTime);
 		return startTime.Add(toNow).ToString("yyyyMMdd");
 	}
